@@ -29,6 +29,7 @@ namespace UnityEngine
         /// <summary>Runs one frame that lasts step seconds of unscaled time.</summary>
         public static void Frame(float step)
         {
+            DestroyNow();
             Time.frameCount++;
             Time.deltaTime = step * Time.timeScale;
             Time.unscaledTime += step;
@@ -55,6 +56,12 @@ namespace UnityEngine
             }
 
             SceneManager.Load();
+            DestroyNow();
+        }
+
+        // Destroys asked for between frames, as when a scene's objects wake, are done before the next.
+        private static void DestroyNow()
+        {
             destroying.ToList().ForEach(Kill);
             destroying.Clear();
         }
@@ -63,7 +70,7 @@ namespace UnityEngine
         public static void Reset()
         {
             objects.ToList().ForEach(Kill);
-            destroying.Clear();
+            DestroyNow();
             routines.Clear();
             Time.timeScale = 1;
             Time.deltaTime = 0;
