@@ -54,6 +54,8 @@ public class MenuTests : GameTest
         Assert.Equal("Options", Shown(menu));
         menu.LanguageMenu();
         Assert.Equal("Language", Shown(menu));
+        menu.MainMenu();
+        Assert.Equal("Main", Shown(menu));
         menu.Credits();
         Assert.Equal("Credits", Shown(menu));
         Time.timeScale = 0;

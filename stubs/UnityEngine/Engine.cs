@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine (UnityEngine), not rebuilt: the player loop, the part the host drives.
-// Each Frame runs Start and Update, then coroutines, then the frame's destroys and scene load.
+// Each Frame runs Start and Update, then coroutines, then the frame's scene load and destroys.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,12 +36,12 @@ namespace UnityEngine
             time += Time.deltaTime;
 
             List<MonoBehaviour> behaviours = Object.FindObjectsOfType<MonoBehaviour>().ToList();
-            foreach (MonoBehaviour b in behaviours.Where(Runs).Where(b => !b.started).ToList())
+            foreach (MonoBehaviour b in behaviours.Where(b => !b.started && Runs(b)))
             {
                 b.started = true;
                 Call(b, "Start");
             }
-            foreach (MonoBehaviour b in behaviours.Where(b => b.started && Runs(b)).ToList())
+            foreach (MonoBehaviour b in behaviours.Where(b => b.started && Runs(b)))
             {
                 Call(b, "Update");
             }
