@@ -46,7 +46,7 @@ namespace UnityEngine
 
         public AudioClip clip;
 
-        public float time;
+        internal float time;
 
         public bool isPlaying => playing && clip != null && time < clip.length;
 
