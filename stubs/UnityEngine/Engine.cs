@@ -73,7 +73,8 @@ namespace UnityEngine
             DestroyNow();
             routines.Clear();
             Time.timeScale = 1;
-            Time.deltaTime = 0;
+            Time.deltaTime = Time.unscaledTime = 0;
+            time = 0;
             PlayerPrefs.prefs = null;
             SceneManager.Reset();
             Application.Reset();
