@@ -7,10 +7,10 @@ using Xunit;
 
 public class LevelTests : GameTest
 {
-    private static AudioSource Source(params AudioClip[] clips)
+    private static AudioSource Source(AudioClip clip)
     {
         AudioSource source = Add<AudioSource>("Music");
-        source.clip = clips[0];
+        source.clip = clip;
         return source;
     }
 
