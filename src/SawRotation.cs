@@ -14,8 +14,9 @@ public class SawRotation : MonoBehaviour
     void Update()
     {
         currentAngle += rotationSpeed * Time.deltaTime;
-        // Wrapped to keep the angle small. MoveRotation lets physics see the turn.
+        // Wrapped to keep the angle small. MoveRotation lets physics see the turn;
+        // it is driven by the shortest step, so the wrap does not turn the body back.
         currentAngle %= 360f;
-        cahedRigidbody.MoveRotation(currentAngle);
+        cahedRigidbody.MoveRotation(cahedRigidbody.rotation + Mathf.DeltaAngle(cahedRigidbody.rotation, currentAngle));
     }
 }

@@ -83,7 +83,7 @@ public class LevelTests : GameTest
         PauseMenu pause = Add<PauseMenu>();
         pause.pauseMenuCanvas = new GameObject("Canvas");
         Frames(4, 1);
-        Assert.Equal(40, Object.FindObjectOfType<SawRotation>().GetComponent<Rigidbody2D>().rotation);
+        Assert.Equal(400, Object.FindObjectOfType<SawRotation>().GetComponent<Rigidbody2D>().rotation);
         Assert.Equal(360, timber.transform.eulerAngles.z);
         pause.isPaused = true;
         Frames(1, 1);

@@ -32,6 +32,9 @@ namespace UnityEngine
         public static int RoundToInt(float f) => (int)Math.Round(f);
 
         public static float Abs(float f) => Math.Abs(f);
+
+        // The shortest signed turn from current to target, in degrees.
+        public static float DeltaAngle(float current, float target) => ((target - current) % 360f + 540f) % 360f - 180f;
     }
 
     public static class Random
