@@ -4,11 +4,11 @@ public class SawRotation : MonoBehaviour
 {
     public int rotationSpeed;
     private float currentAngle;
-    private Rigidbody2D cahedRigidbody;
+    private Rigidbody2D cachedRigidbody;
 
     void Awake()
     {
-        cahedRigidbody = GetComponent<Rigidbody2D>();
+        cachedRigidbody = GetComponent<Rigidbody2D>();
     }
 
     void Update()
@@ -17,6 +17,6 @@ public class SawRotation : MonoBehaviour
         // Wrapped to keep the angle small. MoveRotation lets physics see the turn;
         // it is driven by the shortest step, so the wrap does not turn the body back.
         currentAngle %= 360f;
-        cahedRigidbody.MoveRotation(cahedRigidbody.rotation + Mathf.DeltaAngle(cahedRigidbody.rotation, currentAngle));
+        cachedRigidbody.MoveRotation(cachedRigidbody.rotation + Mathf.DeltaAngle(cachedRigidbody.rotation, currentAngle));
     }
 }
