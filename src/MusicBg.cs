@@ -17,7 +17,7 @@ public class MusicBg : MonoBehaviour
 
     public AudioClip[] musicbg;
 
-    private int i;
+    private int clipIndex;
 
     /// <summary>
     /// The first instance persists across scenes. Duplicates are destroyed here, so only one source
@@ -40,9 +40,9 @@ public class MusicBg : MonoBehaviour
 
     void Start()
     {
-        // Nothing is playing yet, so the first clip heard is the one after i. With 3 clips and i =
-        // 2, playback starts at musicbg[0].
-        i = Random.Range(0, musicbg.Length);
+        // Nothing is playing yet, so the first clip heard is the one after clipIndex. With 3 clips
+        // and clipIndex = 2, playback starts at musicbg[0].
+        clipIndex = Random.Range(0, musicbg.Length);
         StartCoroutine("Playlist");
     }
 
@@ -54,16 +54,16 @@ public class MusicBg : MonoBehaviour
             yield return new WaitForSeconds(.5f);
             if (!source.isPlaying)
             {
-                if(i != musicbg.Length - 1)
+                if(clipIndex != musicbg.Length - 1)
                 {
-                    i++;
-                    source.clip = musicbg[i];
+                    clipIndex++;
+                    source.clip = musicbg[clipIndex];
                     source.Play();
                 }
                 else
                 {
-                    i = 0;
-                    source.clip = musicbg[i];
+                    clipIndex = 0;
+                    source.clip = musicbg[clipIndex];
                     source.Play();
                 }
             }
